@@ -15,6 +15,9 @@ public class ConveyorBelt : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+        // Items on the belt move at its speed
+        ItemMoverScript.speed = conveyorSpeed;
+
         // Restarting whenever playback stops keeps the belt sound playing continuously.
         if (sound.isPlaying == false)
         {

@@ -7,9 +7,9 @@ public class GetHighScore : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Reads the "HighScore" key, not the numbered keys HighScoreValue uses; it shows 0 until
-        // that key is saved.
-        highScore.text = PlayerPrefs.GetInt("HighScore", 0).ToString();
+        // Reads "HighScore1", the best score in the table that LevelManager keeps; 0 until a
+        // game has ended.
+        highScore.text = PlayerPrefs.GetInt("HighScore1", 0).ToString();
     }
 
     // Update is called once per frame

@@ -8,7 +8,7 @@ public class ItemController : MonoBehaviour {
 
     public enum ItemTypeEnum
     {
-        mixedRecycling,
+        recycling,
         generalWaste,
         powerUp,
         food

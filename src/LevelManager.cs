@@ -113,6 +113,8 @@ public class LevelManager : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
     {
+        SpeedUp();
+
         /// New way of exiting the game on menu
         if (Input.GetKeyDown(KeyCode.Escape))
         {
