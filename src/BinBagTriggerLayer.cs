@@ -59,6 +59,7 @@ public class BinBagTriggerLayer : MonoBehaviour {
                 child.GetComponentInChildren<SpriteRenderer>().color = new Color(0f, 0f, 0f, 0f);
                     Transform explosion = child.Find("Explosion");
                         explosion.gameObject.SetActive(true);
+                    child.GetComponent<BinBagExplosion>().CreateExplosion();
                                          
             }
             state = States.notification;
