@@ -116,7 +116,7 @@ public class Shell
         Print(only ? new List<GameObject> { only } : Engine.Live().Where(g => g.transform.parent == null).ToList(), "");
     }
 
-    // Runs of siblings with the same name and no children show once, with their count.
+    // Siblings stacked on one spot with the same name and no children show once, with their count.
     static void Print(List<GameObject> objects, string indent)
     {
         for (int i = 0; i < objects.Count; i++)
@@ -124,7 +124,8 @@ public class Shell
             GameObject g = objects[i];
             int same = 1;
             while (g.transform.childCount == 0 && i + same < objects.Count && objects[i + same].name == g.name
-                && objects[i + same].transform.childCount == 0) same++;
+                && objects[i + same].transform.childCount == 0
+                && objects[i + same].transform.position.ToString() == g.transform.position.ToString()) same++;
             string line = $"{indent}#{g.id} {g.name} {g.transform.position}";
             Text text = g.GetComponent<Text>();
             if (text) line += $" text \"{text.text}\"";
