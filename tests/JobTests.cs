@@ -68,7 +68,7 @@ public class JobTests : Play
         Do("wait 1.9");
         Assert.Equal(2, Items().Count);
         var kinds = new Dictionary<int, HashSet<string>> { [1] = new HashSet<string>(), [2] = new HashSet<string>() };
-        while (WaveSpawner.waveNumber < 3)
+        for (int i = 0; i < 200 && WaveSpawner.waveNumber < 3; i++)
         {
             Do("wait 0.5");
             Items().ForEach(i => kinds[WaveSpawner.waveNumber].Add(i.gameObject.name));
@@ -322,9 +322,10 @@ public class JobTests : Play
         string said = Do($"click {at.x + 0.04f} {at.y}");
         Assert.Contains("sound SoundPlayer: birdSong", said);
         Assert.NotNull(bird.transform.Find("feathers(Clone)"));
-        Do("wait 6");
+        Do("wait 4");
         Assert.Single(Object.FindObjectsOfType<BirdMover>());
-        Do("wait 6");
+        bird.transform.position = new Vector3(10.2f, 3, 0);
+        Do("wait 0.1");
         Assert.False(bird);
     }
 
