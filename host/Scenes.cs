@@ -66,6 +66,16 @@ public static class Scenes
         return slot.transform;
     }).ToArray();
 
+    // Keeps an object at the top of the screen, the offset in from the given side and the top.
+    static void Lock(GameObject locked, LockToScreen.ScreenLockHor side, float offset)
+    {
+        LockToScreen screenLock = locked.AddComponent<LockToScreen>();
+        screenLock.horizontalLock = side;
+        screenLock.verticalLock = LockToScreen.ScreenLockVer.TOP;
+        screenLock.horizontalOffset = offset;
+        screenLock.verticalOffset = offset;
+    }
+
     static void Camera() => Make("Camera", 0, 0).AddComponent<Camera>();
 
     static MenuManager Menu()
@@ -163,11 +173,7 @@ public static class Scenes
         scoreValue digits = score.AddComponent<scoreValue>();
         digits.numberSprites = Digits();
         digits.posObjects = Slots(score, 9);
-        LockToScreen scoreLock = score.AddComponent<LockToScreen>();
-        scoreLock.horizontalLock = LockToScreen.ScreenLockHor.LEFT;
-        scoreLock.verticalLock = LockToScreen.ScreenLockVer.TOP;
-        scoreLock.horizontalOffset = 0.5f;
-        scoreLock.verticalOffset = 0.5f;
+        Lock(score, LockToScreen.ScreenLockHor.LEFT, 0.5f);
         level.scoreValueObject = score;
 
         GameObject notifications = Make("NotificationSpawner", 0, 2);
@@ -305,11 +311,7 @@ public static class Scenes
         pauseManager.pauseSprite = pause.pause;
         pauseManager.playSprite = pause.play;
         pauseButton.AddComponent<Button>().onClick = pauseManager.SetSprite;
-        LockToScreen pauseLock = pauseButton.AddComponent<LockToScreen>();
-        pauseLock.horizontalLock = LockToScreen.ScreenLockHor.RIGHT;
-        pauseLock.verticalLock = LockToScreen.ScreenLockVer.TOP;
-        pauseLock.horizontalOffset = 0.7f;
-        pauseLock.verticalOffset = 0.7f;
+        Lock(pauseButton, LockToScreen.ScreenLockHor.RIGHT, 0.7f);
         level.pauseButton = pauseButton;
 
         GameObject birds = Make("BirdSpawn", -10, 3);
