@@ -159,12 +159,12 @@ public class LevelManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Does nothing until hitCount reaches 3; it can run more than once, but NotificationSpawner
-    /// shows the game-over screen only once.
+    /// Does nothing until hitCount reaches 3, and nothing once the game is over (NotificationSpawner
+    /// sets isGameOver), so later mistakes do not enter the score in the table again.
     /// </summary>
     public void GwBinDeath()
     {
-        if(hitCount >= 3)
+        if(hitCount >= 3 && !isGameOver)
         {
             if (musicPlayer)
             {

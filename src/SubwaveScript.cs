@@ -57,8 +57,9 @@ public class SubwaveScript : MonoBehaviour {
             CancelInvoke("GetItemFromItemFactory");
         }
 
-        //Checking if the subwave is finished
-        if (allItemsHaveSpawned && WaveSpawner.itemsDestroyed == WaveSpawner.itemsToSpawn)
+        //Checking if the subwave is finished; a bin bag thrown into the truck
+        //counts too, so the count can pass itemsToSpawn
+        if (allItemsHaveSpawned && WaveSpawner.itemsDestroyed >= WaveSpawner.itemsToSpawn)
         {
             Debug.Log("items are gone");
             WaveSpawner.subwaveFinished = true;

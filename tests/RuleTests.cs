@@ -29,6 +29,24 @@ public class RuleTests : Play
     }
 
     [Fact]
+    public void BagsThrownIntoTheTruckDoNotStallTheWaves()
+    {
+        Do("button Play");
+        foreach (string bag in new[] { Spawn("recyclingBag", -2), Spawn("foodBag", 2) })
+        {
+            Vector3 at = Engine.Find(bag).transform.position;
+            Do($"press {at.x} {at.y}", $"release {at.x} {at.y + 1}", $"touch {bag} BinBagTrigger");
+        }
+        GameObject subwave = Subwave();
+        for (int i = 0; i < 20; i++)
+        {
+            Do("wait 0.5");
+            Sort();
+        }
+        Assert.NotSame(subwave, Subwave());
+    }
+
+    [Fact]
     public void NewWaveWidensTheRangeButNotPastThePrefabs()
     {
         Do("button Play", "wait 0.1");
@@ -96,6 +114,16 @@ public class RuleTests : Play
         Assert.Null(Find("gameOverScreen(Clone)"));
         Do($"touch {Spawn("can")} FoodBin", $"touch {Spawn("can")} Furnace");
         Assert.Single(Object.FindObjectsOfType<Transform>(), t => t.gameObject.name == "gameOverScreen(Clone)");
+    }
+
+    [Fact]
+    public void MistakesAfterTheGameIsOverDoNotEnterItsScoreAgain()
+    {
+        Do("button Play");
+        Do($"touch {Spawn("can")} RecyclingBin");
+        for (int i = 0; i < 4; i++) Do($"touch {Spawn("appleCore")} RecyclingBin");
+        Assert.Equal(1000, PlayerPrefs.GetInt("HighScore1"));
+        Assert.Equal(0, PlayerPrefs.GetInt("HighScore2"));
     }
 
     [Fact]
