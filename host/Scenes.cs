@@ -105,7 +105,7 @@ public static class Scenes
         foreach (string part in new[] { "tail", "ears", "whiskers" }) Make(part, 0, 0, rat.transform);
         Make("body", 0, 0, rat.transform).AddComponent<CircleCollider2D>().radius = 1;
         Make("face", 0.5f, 1.3f, rat.transform).AddComponent<CircleCollider2D>().radius = 0.3f;
-        Button("RatButton", -5, -1, menu.RatMenuJump);
+        Button("RatMenuJump", -5, -1, menu.RatMenuJump);
 
         GameObject truck = Make("Truck", 5, -2);
         truck.AddComponent<Animator>();

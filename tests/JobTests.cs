@@ -35,7 +35,7 @@ public class JobTests : Play
     [Fact]
     public void MenuRatJumpsOnItsBodyStiffensOnItsFaceAndJumpsOnItsButton()
     {
-        string said = Do("click -5 -1", "click -4.5 0.3", "button RatButton");
+        string said = Do("click -5 -1", "click -4.5 0.3", "button RatMenuJump");
         Assert.Equal(new[] { "RatJump", "RatStiff", "RatJump" }, Regex.Matches(said, "anim Rat: (\\w+)").Select(m => m.Groups[1].Value));
     }
 
