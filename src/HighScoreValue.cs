@@ -39,7 +39,7 @@ public class HighScoreValue : MonoBehaviour
         //Get all integers in this integer e.g. 9+4+6+1 and put them into an array
         //Then add as many positions as we need, in this instance its 4 
 
-        int count = 0;
+        int count = 1;
 
 
         //Get the current integer that we need to display -> 94600
@@ -53,9 +53,8 @@ public class HighScoreValue : MonoBehaviour
 
             //take the last int off the selected integer -> take the 0 first
             int div = num % 10;
-            // count starts at 0 here, so for 9461 (scoreLength 4) the 1 goes on posObjects[4] and
-            // the 9 on posObjects[1]. posObjects needs at least scoreLength + 1 entries, and a
-            // score of 0 draws nothing.
+            // Digits are placed right to left: for 9461 (scoreLength 4) the 1 goes on posObjects[3]
+            // and the 9 on posObjects[0]. A score of 0 draws nothing.
             newNumber = Instantiate(numberSprites[div], posObjects[scoreLength - count].position, Quaternion.identity);
 
             newNumber.transform.parent = gameObject.transform;
