@@ -121,7 +121,7 @@ public class DmrBinDestroy : MonoBehaviour
                     // The string must match DisableStars exactly, or the stars never hide; they
                     // hide one second later.
                     Invoke("DisableStars", 1f);
-                    ratAnim.SetTrigger("RatJump");
+                    if (ratObject) { ratAnim.SetTrigger("RatJump"); }
                     sound.clip = yayClip;
                     sound.Play();
                     anim.SetTrigger("binClicked");
@@ -150,7 +150,7 @@ public class DmrBinDestroy : MonoBehaviour
                 {
                     stars.SetActive(true);
                     Invoke("DisableStars", 1f);
-                    ratAnim.SetTrigger("RatJump");
+                    if (ratObject) { ratAnim.SetTrigger("RatJump"); }
                     sound.clip = yayClip;
                     sound.Play();
                     anim.SetTrigger("binClicked");
@@ -184,8 +184,8 @@ public class DmrBinDestroy : MonoBehaviour
                 leftBone.transform.localPosition.z);
                 leftBone.transform.localPosition = tempLeftPosition;
 
-                Vector3 tempRightPosition = new Vector3(rightBoneWidth, leftBone.transform.localPosition.y,
-                    leftBone.transform.localPosition.z);
+                Vector3 tempRightPosition = new Vector3(rightBoneWidth, rightBone.transform.localPosition.y,
+                    rightBone.transform.localPosition.z);
                 rightBone.transform.localPosition = tempRightPosition;
             }
         }
@@ -197,8 +197,8 @@ public class DmrBinDestroy : MonoBehaviour
                 leftBone.transform.localPosition.z);
                 leftBone.transform.localPosition = tempLeftPosition;
 
-                Vector3 tempRightPosition = new Vector3(rightBoneWidth, leftBone.transform.localPosition.y,
-                    leftBone.transform.localPosition.z);
+                Vector3 tempRightPosition = new Vector3(rightBoneWidth, rightBone.transform.localPosition.y,
+                    rightBone.transform.localPosition.z);
                 rightBone.transform.localPosition = tempRightPosition;
             }
         }
@@ -238,8 +238,12 @@ public class DmrBinDestroy : MonoBehaviour
                     float leftBoneIncrement = maxLeftBone / maxItemLimit;
                     float rightBoneIncrement = maxRightBone / maxItemLimit;
 
-                    leftBoneWidth = leftBoneWidth + leftBoneIncrement;
-                    rightBoneWidth = rightBoneWidth + rightBoneIncrement;
+                    // A full bin widens no further, so Contaminated undoes all of it.
+                    if (recyclingItemCounter < maxItemLimit)
+                    {
+                        leftBoneWidth = leftBoneWidth + leftBoneIncrement;
+                        rightBoneWidth = rightBoneWidth + rightBoneIncrement;
+                    }
 
                     anim.SetTrigger("BinCloseOpenCorrect");
                     AddToBin();
@@ -312,8 +316,12 @@ public class DmrBinDestroy : MonoBehaviour
                     float leftBoneIncrement = maxLeftBone / maxItemLimit;
                     float rightBoneIncrement = maxRightBone / maxItemLimit;
 
-                    leftBoneWidth = leftBoneWidth + leftBoneIncrement;
-                    rightBoneWidth = rightBoneWidth + rightBoneIncrement;
+                    // A full bin widens no further, so Contaminated undoes all of it.
+                    if (generalWasteItemCounter < maxItemLimit)
+                    {
+                        leftBoneWidth = leftBoneWidth + leftBoneIncrement;
+                        rightBoneWidth = rightBoneWidth + rightBoneIncrement;
+                    }
 
                     anim.SetTrigger("BinCloseOpenCorrect");
                     AddToGeneralWasteBin();

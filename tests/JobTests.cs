@@ -121,8 +121,10 @@ public class JobTests : Play
         Assert.Equal(-0.875f, bone.localPosition.x, 3);
         Do($"touch {Spawn("can")} RecyclingBin", $"touch {Spawn("can")} RecyclingBin");
         Assert.Contains("anim RecyclingBin: BinClosed", Do($"touch {Spawn("can")} RecyclingBin"));
+        Do($"touch {Spawn("can")} RecyclingBin");
+        Assert.Equal(-1.1f, bone.localPosition.x, 3);
         said = Do($"touch {Spawn("crispPacket")} RecyclingBin");
-        Assert.Equal(7500, Score);
+        Assert.Equal(9500, Score);
         Assert.Equal(2, Lives);
         Assert.Equal(0, DmrBinDestroy.recyclingItemCounter);
         Assert.Contains("analytics item_in_wrong_bin item_name=crispPacket bin_type=mixedRecycling", said);
@@ -139,8 +141,10 @@ public class JobTests : Play
         Do($"touch {Spawn("appleCore")} FoodBin");
         Assert.Equal(2000, Score);
         Assert.Equal(1, Find("FoodBin").GetComponent<DmrBinDestroy>().generalWasteItemCounter);
+        for (int i = 0; i < 4; i++) Do($"touch {Spawn("appleCore")} FoodBin");
+        Assert.Equal(-1.1f, Find("FoodBin").transform.Find("leftBone").localPosition.x, 3);
         string said = Do($"touch {Spawn("can")} FoodBin");
-        Assert.Equal(1500, Score);
+        Assert.Equal(9500, Score);
         Assert.Equal(2, Lives);
         Assert.Contains("bin_type=food", said);
         Assert.NotNull(Find("couldHaveBeenRecycled(Clone)"));
@@ -309,6 +313,7 @@ public class JobTests : Play
         for (int i = 0; i < 5; i++) PlayerPrefs.SetInt("HighScore" + (i + 1), stored[i]);
         Do("button HighScores");
         Assert.Equal(new[] { "9000", "750", "60", "5", "" }, Enumerable.Range(1, 5).Select(i => Shown("Row" + i)));
+        Assert.Equal(Find("Row1").transform.Find("pos0").position.x, Find("digit9(Clone)").transform.position.x, 3);
         Vector3 corner = Camera.main.ScreenToWorldPoint(new Vector3(300, 720 - 300, 0));
         Assert.Equal(corner.x, Find("HighScoreTable").transform.position.x, 3);
     }
