@@ -49,7 +49,7 @@ public class NotificationSpawner : MonoBehaviour
             Quaternion.identity);
 
             // Other notifications appear one unit above the spawner and last 1 second.
-            notificationClone.transform.localPosition = new Vector3(0, 1, 0);
+            notificationClone.transform.position = transform.position + new Vector3(0, 1, 0);
             Destroy(notificationClone, 1);
         }
     }
