@@ -40,7 +40,7 @@ public class ItemController : MonoBehaviour {
     /// </summary>
     public static bool clickCapture;
     /// <summary>
-    /// Set in each item's Start, so any new item resets it to false.
+    /// Set back to false once a game, in LevelManager's Start; a new item leaves it as it is.
     /// </summary>
     public static bool firstClick;
 
@@ -85,9 +85,6 @@ public class ItemController : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        //setting first click to false
-        firstClick = false;
-
         //setting userTouched to false
         userTouched = false;
 

@@ -82,6 +82,7 @@ public class LevelManager : MonoBehaviour
 
 
         scored = false;
+        ItemController.firstClick = false;
         isGameOver = false;
         gameScore = 0;
         // Set to 3-5 seconds here and not read anywhere in this class.
