@@ -40,7 +40,7 @@ public class EndGameScore : MonoBehaviour
         // check user score against high score 
         if (highScore >= currentHighScore)
         {
-            GameObject graphic = Instantiate(newRecordGraphic, transform.Find("graphicPos").position, Quaternion.identity);
+            Instantiate(newRecordGraphic, transform.Find("graphicPos").position, Quaternion.identity);
 
         }
 

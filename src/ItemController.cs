@@ -236,8 +236,7 @@ public class ItemController : MonoBehaviour {
                         // the frame ends, so the fire branch is never reached after a launch.
                         state = State.fire;
 
-                        // A default ForceMode2D is Force, the first value of that enum.
-                        ForceMode2D mode = new ForceMode2D();
+                        ForceMode2D mode = ForceMode2D.Force;
 
                         //Getting the mouse position
                         Vector3 pointer = cam.ScreenToWorldPoint(Input.mousePosition);

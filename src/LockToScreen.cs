@@ -32,8 +32,7 @@ public class LockToScreen : MonoBehaviour {
             return;
         }
 
-        Vector3 newPos = new Vector3();
-        newPos = transform.position;
+        Vector3 newPos = transform.position;
 
         // The top-right corner of the screen in world space; camCornerB is the bottom-left one.
         Vector3 camCorner = cam.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height));

@@ -14,7 +14,7 @@ public class MenuRatty : MonoBehaviour
     void Start()
     {
         anim = this.gameObject.GetComponent<Animator>();
-        cam = Camera.FindObjectOfType<Camera>();
+        cam = FindObjectOfType<Camera>();
         // The colliders are found by child index, so reordering this object's children picks up
         // the wrong objects.
         ratCollider = this.transform.GetChild(3).GetComponent<CircleCollider2D>();

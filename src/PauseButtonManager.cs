@@ -22,10 +22,8 @@ public class PauseButtonManager : MonoBehaviour {
 
         // Only the sprite shown while pressed is changed to match the paused state.
         if (button != null && pauseSprite != null && playSprite != null) {
-            SpriteState states = new SpriteState();
-
             // SpriteState is a struct: the copy is edited, then assigned back on the button.
-            states = button.spriteState;
+            SpriteState states = button.spriteState;
 
             if (pauseScript.paused)
             {
