@@ -14,7 +14,7 @@ public class EndGameScore : MonoBehaviour
 
     private GameObject newNumber;
 
-    private int highScore;
+    private int endScore;
     private int currentHighScore;
 
     private int scoreLength;
@@ -27,9 +27,9 @@ public class EndGameScore : MonoBehaviour
     {
         // PlayerPrefs.GetInt returns 0 for a missing key, so with neither key saved, 0 >= 0 shows
         // the record graphic.
-        highScore = PlayerPrefs.GetInt("EndScore");
+        endScore = PlayerPrefs.GetInt("EndScore");
         currentHighScore = PlayerPrefs.GetInt("HighScore1");
-        ScoreLength2();
+        FindScoreLength();
         leftPos = posObjects.Length - scoreLength + 1;
         GetHighScoreInts();
         // Shifts left by xOffset for each digit past the first: 4 digits give 0.5 - 3 * 0.5 = -1.
@@ -38,7 +38,7 @@ public class EndGameScore : MonoBehaviour
         transform.position = new Vector3(transformX, transform.position.y, transform.position.z);
 
         // check user score against high score 
-        if (highScore >= currentHighScore)
+        if (endScore >= currentHighScore)
         {
             Instantiate(newRecordGraphic, transform.Find("graphicPos").position, Quaternion.identity);
 
@@ -65,7 +65,7 @@ public class EndGameScore : MonoBehaviour
 
 
 
-        int num = highScore;
+        int num = endScore;
         while (num > 0)
         {
 
@@ -85,17 +85,17 @@ public class EndGameScore : MonoBehaviour
         }
         if (num <= 0)
         {
-            num = highScore;
+            num = endScore;
         }
     }
 
     // get score length
-    private void ScoreLength2()
+    private void FindScoreLength()
     {
         int divisor = 10;
         int digitCount;
 
-        int num = highScore;
+        int num = endScore;
         // Counts decimal digits, e.g. 9461 gives 4. For 0 the loop never runs and scoreLength
         // stays 0.
         for (digitCount = 1; num > 0; digitCount++)

@@ -22,7 +22,7 @@ public class HighScoreValue : MonoBehaviour
     void Start()
     {
         highScore = PlayerPrefs.GetInt("HighScore" + highScoreInt, 0);
-        ScoreLength2();
+        FindScoreLength();
         leftPos = posObjects.Length - scoreLength + 1;
         GetHighScoreInts();
     }
@@ -71,7 +71,7 @@ public class HighScoreValue : MonoBehaviour
         }
     }
 
-    private void ScoreLength2()
+    private void FindScoreLength()
     {
             int divisor = 10;
             int digitCount;

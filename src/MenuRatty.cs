@@ -27,17 +27,17 @@ public class MenuRatty : MonoBehaviour
     {
         if (Input.GetMouseButtonDown(0))
         {
-            Vector3 p = cam.ScreenToWorldPoint(Input.mousePosition);
-            Vector2 h = new Vector2(p.x, p.y);
-            Debug.Log(h);
+            Vector3 mousePosv3 = cam.ScreenToWorldPoint(Input.mousePosition);
+            Vector2 mousePos = new Vector2(mousePosv3.x, mousePosv3.y);
+            Debug.Log(mousePos);
             // The body is tested first, so a click where the body and face circles overlap plays
             // the jump and never the stiff pose.
-            if (ratCollider.OverlapPoint(h))
+            if (ratCollider.OverlapPoint(mousePos))
             {
                 Debug.Log("overlapped in circle");
                 anim.SetTrigger("RatJump");
             }
-            else if (ratFaceCollider.OverlapPoint(p))
+            else if (ratFaceCollider.OverlapPoint(mousePosv3))
             {
                 anim.SetTrigger("RatStiff");
             }

@@ -18,8 +18,8 @@ public class TruckCollider : MonoBehaviour {
         col.transform.parent = gameObject.transform;
 
         //Getting the ItemController and deactivating it
-        ItemController temp = col.gameObject.GetComponent<ItemController>();
-        temp.enabled = false;
+        ItemController itemController = col.gameObject.GetComponent<ItemController>();
+        itemController.enabled = false;
 
     }
 

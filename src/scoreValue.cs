@@ -42,7 +42,7 @@ public class scoreValue : MonoBehaviour {
         currentGameScore = LevelManager.gameScore;
 
         //Getting length of game score string
-        ScoreLength2();
+        FindScoreLength();
 
         GetScoreInts();
     }
@@ -59,7 +59,7 @@ public class scoreValue : MonoBehaviour {
                 if (ScoreChanged(true))
                 {
                     
-                    ScoreLength2();
+                    FindScoreLength();
 
                     // A change takes idle, then destroy, then newScore over three frames, one step
                     // each.
@@ -166,7 +166,7 @@ public class scoreValue : MonoBehaviour {
     /// <summary>
     /// Counts digits, e.g. 305 gives 3. For 0 it keeps the previous value.
     /// </summary>
-    void ScoreLength2()
+    void FindScoreLength()
     {
         int divisor = 10;
         int cutter = LevelManager.gameScore;
