@@ -50,7 +50,6 @@ public class SubwaveScript : MonoBehaviour {
     // Update is called once per frame
     void Update () {
 
-        //Tested for acceptance
         if (counter <= 0)
         {
             //Stops spwaning at the end of the cycle
